@@ -1,0 +1,60 @@
+using UnityEditor.Callbacks;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Health holder. Max health is copied from the starting current health in Start.
+/// </summary>
+public class Collisions : MonoBehaviour {
+
+	//Player Health
+	public float playerCurrentHealth = 10;
+	public float playerMaxHealth;
+	public WeaponStats[] weapons;
+	public int currentWeapon;
+
+	//HealthBar
+	public Image healthBar;
+	public Text healthBarText;
+
+
+	void Start () {
+
+		playerMaxHealth = playerCurrentHealth;
+		healthBarText.text = ((int)playerCurrentHealth) + "/" + playerMaxHealth;
+
+	}
+
+	void Update () {
+
+		if (playerCurrentHealth <= 0)
+			Death ();
+
+		healthBar.fillAmount = playerCurrentHealth / playerMaxHealth;
+		healthBarText.text = ((int)playerCurrentHealth) + "/" + playerMaxHealth;
+
+	}
+
+	void OnTriggerEnter2D(Collider2D col){
+
+		if (this.tag == "Weapon")
+			return;
+
+		// The int overload of Random.Range excludes the max. For example, min 2 and max 5 deals 2,
+		// 3 or 4.
+		playerCurrentHealth -= Random.Range (weapons[currentWeapon].damageMin, weapons[currentWeapon].damageMax);
+
+	}
+
+
+	void Death(){
+
+		if (this.tag == "Player") {
+			SceneManager.LoadScene ("mainScene1");
+		} else {
+			// This removes only this component, not its GameObject.
+			Destroy (this);
+		}
+	}
+}
