@@ -24,8 +24,7 @@ public class PlayerStats : MonoBehaviour{
 	void Start () {
 		GameObject weapon = GameObject.FindWithTag ("currentWeapon");
 		weaponSpriteRenderer = weapon.GetComponent<SpriteRenderer> ();
-		// currentWeapon must already be set, for example by the character creator, before this
-		// object starts.
+		// With no weapon set yet, as on the character creator's first run, this does nothing.
 		updateWeapon ();
 	}
 	IEnumerator waitandload()
@@ -57,6 +56,8 @@ public class PlayerStats : MonoBehaviour{
 	}
 
 	private void updateWeapon() {
+		if (currentWeapon == null)
+			return;
 		if (currentWeapon.image == null) {
 			Debug.Log ("Weapon image is null!");
 			return;
