@@ -54,6 +54,8 @@ public class ArenaCombatControl : MonoBehaviour {
 		attackSpeedCooldown -= Time.deltaTime;
 
 		if (Input.GetKeyDown (KeyCode.Space) && attackSpeedCooldown <= 0) {
+			// One second must pass between swings.
+			attackSpeedCooldown = 1;
 			myAnimator.SetBool ("attack", true);
 
 		} else {

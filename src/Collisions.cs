@@ -41,9 +41,7 @@ public class Collisions : MonoBehaviour {
 		if (this.tag == "Weapon")
 			return;
 
-		// The int overload of Random.Range excludes the max. For example, min 2 and max 5 deals 2,
-		// 3 or 4.
-		playerCurrentHealth -= Random.Range (weapons[currentWeapon].damageMin, weapons[currentWeapon].damageMax);
+		playerCurrentHealth -= Random.Range (weapons[currentWeapon].damageMin, weapons[currentWeapon].damageMax + 1);
 
 	}
 
@@ -53,8 +51,7 @@ public class Collisions : MonoBehaviour {
 		if (this.tag == "Player") {
 			SceneManager.LoadScene ("mainScene1");
 		} else {
-			// This removes only this component, not its GameObject.
-			Destroy (this);
+			Destroy (this.gameObject);
 		}
 	}
 }

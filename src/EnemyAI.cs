@@ -93,9 +93,9 @@ public class EnemyAI : MonoBehaviour {
 	}
 
 	public bool d_isPlayerHpLow(){
-		// True unless current player health is at least twice the spawn snapshot. For example,
-		// with a snapshot of 100 it is true below 200.
-		if (PlayerStats.getHealth()/ 2 < playerHealth) {
+		// True when current player health is below half the spawn snapshot. For example, with a
+		// snapshot of 100 it is true below 50.
+		if (PlayerStats.getHealth() < playerHealth / 2) {
 			return true;
 		} else {
 			return false;
@@ -104,9 +104,9 @@ public class EnemyAI : MonoBehaviour {
 
 	public bool d_isHpLow(){
 
-		// True while health is above half the start. For example, with a start of 300 it is true
-		// above 150.
-		if (original / 2 < enemyHealth) {
+		// True while health is below half the start. For example, with a start of 300 it is true
+		// below 150.
+		if (enemyHealth < original / 2) {
 			return true;
 		} else {
 			return false;
@@ -116,9 +116,8 @@ public class EnemyAI : MonoBehaviour {
 
 	public bool randomDecision75(){
 
-		// The int range gives 1, 2 or 3. Only 1 returns false, so the result is true about 75% of
-		// the time.
-		int rand = Random.Range (1, 4);
+		// The int range gives 1 to 4. Only 1 returns false, so the result is true 75% of the time.
+		int rand = Random.Range (1, 5);
 		if (rand == 1) {
 			return false;
 
@@ -218,7 +217,8 @@ public class EnemyAI : MonoBehaviour {
 		
 	/// <summary>
 	/// The root asks whether the player is in range. Out of range, the enemy advances. In range, it
-	/// attacks unless the player swings nearby, in which case it blocks.
+	/// blocks when the player swings nearby. Otherwise it attacks a player whose health is low,
+	/// retreats when its own health is low, and else attacks.
 	/// </summary>
 	public void BuildDecisionTree(){
 
@@ -248,7 +248,7 @@ public class EnemyAI : MonoBehaviour {
 
 		DecisionTree isPlayerAttacking = new DecisionTree ();
 		isPlayerAttacking.setDecision (d_isPlayerAttacking);
-		isPlayerAttacking.setLeft (attack);
+		isPlayerAttacking.setLeft (isPlayerHealthLow);
 		isPlayerAttacking.setRight (block);
 
 		this.root.setDecision (d_inAttackRange);

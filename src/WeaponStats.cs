@@ -9,8 +9,5 @@ public class WeaponStats : ScriptableObject {
 	public Sprite image;
 	public float attackSpeed;
 	public int damageMin;
-	/// <summary>
-	/// Damage rolls use the int Random.Range, so damageMax itself is never rolled.
-	/// </summary>
 	public int damageMax;
 }

@@ -1,5 +1,6 @@
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static JobTests;
 
@@ -16,5 +17,69 @@ public class MendTests {
 		weapon.SetValue (null, null);
 		Load ("Town01");
 		Assert.Null (Get<SpriteRenderer> ("playerWeapon").sprite);
+	}
+
+	[Fact]
+	public void ArenaSwingHoldsAOneSecondCooldown () {
+		Load ("Arena");
+		Animator animator = Get<Animator> ("Player");
+		Input.Press (KeyCode.Space);
+		Frames (1);
+		Assert.True (animator.GetBool ("attack"));
+		Input.Press (KeyCode.Space);
+		Frames (1);
+		Assert.False (animator.GetBool ("attack"));
+		Frames (50);
+		Input.Press (KeyCode.Space);
+		Frames (1);
+		Assert.True (animator.GetBool ("attack"));
+	}
+
+	[Fact]
+	public void EnemyDecisionsFollowHealthAndAHurtEnemyRetreats () {
+		Load ("Arena");
+		Get<PlayerStats> ("Player").setVitality (10);
+		Load ("Arena");
+		EnemyAI enemy = Get<EnemyAI> ("Enemy");
+		Assert.False (enemy.d_isPlayerHpLow ());
+		Send ("Player", "ApplyDamageP", 60);
+		Assert.True (enemy.d_isPlayerHpLow ());
+		enemy.enemyHealth = enemy.original * 0.6f;
+		Assert.False (enemy.d_isHpLow ());
+		enemy.enemyHealth = enemy.original * 0.4f;
+		Assert.True (enemy.d_isHpLow ());
+
+		int refused = 0;
+		for (int i = 0; i < 4000; i++)
+			if (!enemy.randomDecision75 ())
+				refused++;
+		Assert.InRange (refused, 900, 1100);
+
+		Get<PlayerStats> ("Player").setVitality (10);
+		Vector3 player = GameObject.Find ("Player").transform.position;
+		enemy.transform.position = player + new Vector3 (1, 0, 0);
+		Frames (1);
+		Assert.True (enemy.transform.position.x > player.x + 1);
+	}
+
+	[Fact]
+	public void DamageRollCanDealTheMax () {
+		Load ("Arena");
+		Collisions holder = Get<Collisions> ("Enemy");
+		WeaponStats weapon = ScriptableObject.CreateInstance<WeaponStats> ();
+		weapon.damageMax = 1;
+		holder.weapons = new[] { weapon };
+		for (int i = 0; i < 20; i++)
+			Send ("Enemy", "OnTriggerEnter2D", Get<Collider2D> ("Player"));
+		Assert.True (holder.playerCurrentHealth < 10);
+	}
+
+	[Fact]
+	public void DefeatedHolderThatIsNotThePlayerIsRemoved () {
+		Load ("Arena");
+		Get<Collisions> ("Enemy").playerCurrentHealth = 0;
+		Frames (1);
+		Assert.Null (GameObject.Find ("Enemy"));
+		Assert.Equal ("Arena", SceneManager.GetActiveScene ().name);
 	}
 }
