@@ -29,6 +29,20 @@ public class JobTests {
 		return GameObject.Find (name).GetComponent<T> ();
 	}
 
+	// A swing, none within the next second, then one again.
+	internal static void SwingHoldsAOneSecondCooldown (Animator animator) {
+		Input.Press (KeyCode.Space);
+		Frames (1);
+		Assert.True (animator.GetBool ("attack"));
+		Input.Press (KeyCode.Space);
+		Frames (1);
+		Assert.False (animator.GetBool ("attack"));
+		Frames (50);
+		Input.Press (KeyCode.Space);
+		Frames (1);
+		Assert.True (animator.GetBool ("attack"));
+	}
+
 	[Fact]
 	public void MainMenuOpensTheCreatorThenTheTown () {
 		Load ("mainScene1");
@@ -83,18 +97,10 @@ public class JobTests {
 		Animator animator = Get<Animator> ("Player");
 		Input.SetAxis ("Horizontal", -1);
 		Input.SetAxis ("Vertical", 1);
-		Input.Press (KeyCode.Space);
 		Frames (1);
 		Assert.Equal (new Vector2 (-3, 3), body.velocity);
 		Assert.Equal (-1, GameObject.Find ("Player").transform.localScale.x);
-		Assert.True (animator.GetBool ("attack"));
-		Input.Press (KeyCode.Space);
-		Frames (1);
-		Assert.False (animator.GetBool ("attack"));
-		Frames (50);
-		Input.Press (KeyCode.Space);
-		Frames (1);
-		Assert.True (animator.GetBool ("attack"));
+		SwingHoldsAOneSecondCooldown (animator);
 
 		Input.Press (KeyCode.E);
 		Frames (2);

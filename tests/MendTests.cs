@@ -22,17 +22,7 @@ public class MendTests {
 	[Fact]
 	public void ArenaSwingHoldsAOneSecondCooldown () {
 		Load ("Arena");
-		Animator animator = Get<Animator> ("Player");
-		Input.Press (KeyCode.Space);
-		Frames (1);
-		Assert.True (animator.GetBool ("attack"));
-		Input.Press (KeyCode.Space);
-		Frames (1);
-		Assert.False (animator.GetBool ("attack"));
-		Frames (50);
-		Input.Press (KeyCode.Space);
-		Frames (1);
-		Assert.True (animator.GetBool ("attack"));
+		SwingHoldsAOneSecondCooldown (Get<Animator> ("Player"));
 	}
 
 	[Fact]

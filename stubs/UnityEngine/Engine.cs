@@ -181,12 +181,14 @@ namespace UnityEngine {
 		}
 
 		static void Load () {
-			Action build = scenes.TryGetValue (pendingScene, out build) ? build : throw new ArgumentException ("unknown scene " + pendingScene);
+			string name = pendingScene;
+			pendingScene = null;
+			if (!scenes.TryGetValue (name, out Action build))
+				throw new ArgumentException ("unknown scene " + name);
 			foreach (GameObject o in objects.ToArray ())
 				Object.Destroy (o);
 			routines.Clear ();
-			activeScene = pendingScene;
-			pendingScene = null;
+			activeScene = name;
 			build ();
 			foreach (GameObject o in objects.ToArray ())
 				o.SendMessage ("OnLevelWasLoaded", null, SendMessageOptions.DontRequireReceiver);
