@@ -190,7 +190,7 @@ public class EnemyAI : MonoBehaviour {
 
 		else if(target.transform.position.x >= transform.position.x)
 
-			transform.rotation = new Quaternion(0,0,0,0);
+			transform.rotation = new Quaternion(0,0,0,1);
 
 	}
 
@@ -210,7 +210,7 @@ public class EnemyAI : MonoBehaviour {
 
 		else if(target.transform.position.x >= transform.position.x)
 
-			transform.rotation = new Quaternion(0,0,0,0);
+			transform.rotation = new Quaternion(0,0,0,1);
 
 
 	}

@@ -30,6 +30,7 @@ public class PlayerStats : MonoBehaviour{
 	IEnumerator waitandload()
 	{
 		yield return new WaitForSeconds(2);
+		setMaxHealth ();
 		SceneManager.LoadScene ("Town01");
 	}
 
@@ -38,7 +39,7 @@ public class PlayerStats : MonoBehaviour{
 	{
 		curHealth -= damage;
 		if (curHealth <= 0) {
-			// Started by name. Town01 loads two seconds after health reaches zero.
+			// Started by name. Town01 loads, with health refilled, two seconds after health reaches zero.
 			StartCoroutine ("waitandload");
 		}
 	}

@@ -204,6 +204,9 @@ public class JobTests {
 		Frames (1);
 		Assert.True (enemy.position.x < 4);
 		Assert.Equal (1, animator.GetFloat ("speed"));
+		enemy.position = GameObject.Find ("Player").transform.position + new Vector3 (-3, 0, 0);
+		Frames (1);
+		Assert.Equal (0, enemy.rotation.eulerAngles.y);
 
 		enemy.position = GameObject.Find ("Player").transform.position;
 		Frames (1);
@@ -229,6 +232,7 @@ public class JobTests {
 		Assert.Equal ("Arena", SceneManager.GetActiveScene ().name);
 		Frames (10);
 		Assert.Equal ("Town01", SceneManager.GetActiveScene ().name);
+		Assert.Equal (10, PlayerStats.getHealth ());
 	}
 
 	[Fact]
