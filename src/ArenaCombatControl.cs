@@ -113,7 +113,10 @@ public class ArenaCombatControl : MonoBehaviour {
 			return;
 		}
 
-		// eulerAngles reports z in 0 to 360, so any tilt past 90 is reset to 0.
+		// eulerAngles reports z in 0 to 360, so above 180 is a tilt the other way. Any tilt past 90
+		// either way is reset to 0.
+		if (rotate.z > 180f)
+			rotate.z -= 360f;
 		if (rotate.z > 90f) {
 			rotate.z = Mathf.Clamp (0, 0, 0);
 			transform.rotation = Quaternion.Euler(rotate);

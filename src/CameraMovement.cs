@@ -21,7 +21,7 @@ public class CameraMovement : MonoBehaviour {
 
 			// Each frame the camera covers 10% of the remaining gap. z of -10 keeps it in front of
 			// the 2D scene.
-			transform.position = Vector3.Lerp (transform.position,follow.position,0.1f) + new Vector3(0,0.08f, -10f);
+			transform.position = Vector3.Lerp (transform.position,follow.position + new Vector3(0,0.08f, -10f),0.1f);
 
 		}
 	}

@@ -69,7 +69,7 @@ public class EnemyAI : MonoBehaviour {
 
 		//we are close enough
 		if (Vector3.Distance (this.transform.position,this.target.position) < 1.5f){
-			myAnimator.SetBool ("speed", false);
+			myAnimator.SetFloat ("speed", 0);
 			return true;
 		//too far away
 		} else{
