@@ -82,7 +82,7 @@ public class EnemyAI : MonoBehaviour {
 
 	}
 
-	public bool d_isPlayerAttacking() {
+	public bool d_isPlayerNotAttacking() {
 		//close and attacking
 		if ((Input.GetKeyDown (KeyCode.Space)) && Vector3.Distance (this.transform.position, this.target.position) < 6f) {
 			return false;
@@ -246,13 +246,13 @@ public class EnemyAI : MonoBehaviour {
 		isPlayerHealthLow.setLeft (attack);
 		isPlayerHealthLow.setRight (isEnemyHealthLow);
 
-		DecisionTree isPlayerAttacking = new DecisionTree ();
-		isPlayerAttacking.setDecision (d_isPlayerAttacking);
-		isPlayerAttacking.setLeft (isPlayerHealthLow);
-		isPlayerAttacking.setRight (block);
+		DecisionTree isPlayerNotAttacking = new DecisionTree ();
+		isPlayerNotAttacking.setDecision (d_isPlayerNotAttacking);
+		isPlayerNotAttacking.setLeft (isPlayerHealthLow);
+		isPlayerNotAttacking.setRight (block);
 
 		this.root.setDecision (d_inAttackRange);
-		this.root.setLeft (isPlayerAttacking);
+		this.root.setLeft (isPlayerNotAttacking);
 		this.root.setRight (advance);
 
 	}
