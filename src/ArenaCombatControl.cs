@@ -118,11 +118,11 @@ public class ArenaCombatControl : MonoBehaviour {
 		if (rotate.z > 180f)
 			rotate.z -= 360f;
 		if (rotate.z > 90f) {
-			rotate.z = Mathf.Clamp (0, 0, 0);
+			rotate.z = 0;
 			transform.rotation = Quaternion.Euler(rotate);
 		}
 		if (rotate.z < -90f) {
-			rotate.z = Mathf.Clamp (0, 0, 0);
+			rotate.z = 0;
 			transform.rotation = Quaternion.Euler(rotate);
 		}
 
