@@ -25,10 +25,9 @@ public class WeaponShopButton : MonoBehaviour {
 
 	void setButton(){
 		// weaponNumber must be a valid index into the weapons array.
-		string weaponCost = weapons [weaponNumber].cost.ToString ();
 		wepName.text = weapons [weaponNumber].weaponName;
 		description.text = weapons [weaponNumber].weaponDescription;
-		cost.text = weaponCost;
+		cost.text = weapons [weaponNumber].cost.ToString ();
 	}
 
 	public void OnClick(){
