@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static JobTests;
 
-// Each fails before its mend.
-public class MendTests {
+// The rules and branches that the jobs rest on.
+public class BranchTests {
 
 	[Fact]
 	public void PlayerStatsWithNoWeaponYetDoesNothing () {
